@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Diagnostics;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
-using SPExportImport.Core.Containers;
 using SPExportImport.Core.Global;
 
 using SPExportImport.Core.Controllers;
