@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 
 namespace SPExportImport.Tests
 {
@@ -80,7 +81,7 @@ namespace SPExportImport.Tests
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process process = Process.Start(start))
             {
-                var error = process.StandardError.ReadToEndAsync();
+                Task<string> error = process.StandardError.ReadToEndAsync();
                 this.output = process.StandardOutput.ReadToEnd();
                 this.error = error.Result;
                 process.WaitForExit();
