@@ -1,5 +1,5 @@
-// Stand-in for SharePoint's SPList, SPFolder, SPFile and SPListItem: each knows only the list that
-// holds it, and a list's ID comes from its URL (see SPFarm).
+// Stand-in for SharePoint's SPList, SPFolder, SPFile and SPListItem: each knows its URL and the
+// list that holds it, and each ID comes from its URL (see SPFarm).
 using System;
 
 namespace Microsoft.SharePoint
@@ -35,17 +35,20 @@ namespace Microsoft.SharePoint
         #region Private Instance Variables
 
         private SPList parentList;
+        private string url;
 
         #endregion
 
         #region Constructor
-        internal SPFolder(SPList parentList)
+        internal SPFolder(SPList parentList, string url)
         {
             this.parentList = parentList;
+            this.url = url;
         }
         #endregion
 
         #region Public Properties
+        public Guid UniqueId { get { return SPFarm.IdOf(this.url); } }
         public Guid ParentListId { get { return this.parentList.ID; } }
         #endregion
     }
@@ -58,18 +61,21 @@ namespace Microsoft.SharePoint
         #region Private Instance Variables
 
         private SPList parentList;
+        private string url;
 
         #endregion
 
         #region Constructor
-        internal SPFile(SPList parentList)
+        internal SPFile(SPList parentList, string url)
         {
             this.parentList = parentList;
+            this.url = url;
         }
         #endregion
 
         #region Public Properties
-        public SPFolder ParentFolder { get { return new SPFolder(this.parentList); } }
+        public Guid UniqueId { get { return SPFarm.IdOf(this.url); } }
+        public SPFolder ParentFolder { get { return new SPFolder(this.parentList, this.url.Substring(0, this.url.LastIndexOf('/'))); } }
         #endregion
     }
 
@@ -81,17 +87,20 @@ namespace Microsoft.SharePoint
         #region Private Instance Variables
 
         private SPList parentList;
+        private string url;
 
         #endregion
 
         #region Constructor
-        internal SPListItem(SPList parentList)
+        internal SPListItem(SPList parentList, string url)
         {
             this.parentList = parentList;
+            this.url = url;
         }
         #endregion
 
         #region Public Properties
+        public Guid UniqueId { get { return SPFarm.IdOf(this.url); } }
         public SPList ParentList { get { return this.parentList; } }
         #endregion
     }

@@ -54,7 +54,7 @@ namespace Microsoft.SharePoint
         /// </summary>
         public SPFile GetFile(string url)
         {
-            return new SPFile(this.GetList(url));
+            return new SPFile(this.GetList(url), this.url + url);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Microsoft.SharePoint
         /// </summary>
         public SPFolder GetFolder(string url)
         {
-            return new SPFolder(this.GetList(url));
+            return new SPFolder(this.GetList(url), this.url + url);
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace Microsoft.SharePoint
         /// </summary>
         public SPListItem GetListItem(string url)
         {
-            return new SPListItem(this.GetList(url));
+            return new SPListItem(this.GetList(url), this.url + url);
         }
 
         /// <summary>

@@ -96,10 +96,12 @@ namespace SPExportImport.Tests
 
             this.run.Run("export");
 
+            // Each object is found by its ID, so a wrong one fails that export.
+            Assert.Equal("", this.run.Error);
             Guid[][] ids = types.Select(type => Regex.Match(File.ReadAllText(this.run.PathOf("packages/" + type + ".cmp.EXPORT.log")), "<Id>(.*)</Id>\\s*<ParentId>(.*)</ParentId>")
                 .Groups.Cast<Group>().Skip(1).Select(group => new Guid(group.Value)).ToArray()).ToArray();
             Guid[] file = ids[0], folder = ids[1], list = ids[2], listItem = ids[3], web = ids[4], site = ids[5];
-            // Files, folders and list items take a fresh ID and their list as parent.
+            // Files, folders and list items take their own ID and their list as parent.
             Assert.Equal(5, new[] { file[0], folder[0], listItem[0], list[0], Guid.Empty }.Distinct().Count());
             Assert.All(new[] { file[1], folder[1], listItem[1] }, parent => Assert.Equal(list[0], parent));
             // A list and a child web both have the exporting web as parent.

@@ -85,9 +85,11 @@ namespace SPExportImport.Core.Controllers
                             settings.WebId = subWeb.ID;
                             settings.WebUrl = subWeb.Url;
 
-                            SPImport import = new SPImport();
-                            import.Settings = settings;
-                            import.Run();
+                            using (SPImport import = new SPImport())
+                            {
+                                import.Settings = settings;
+                                import.Run();
+                            }
                         }
                     }
                 }
@@ -142,14 +144,14 @@ namespace SPExportImport.Core.Controllers
                         {
                             case SPDeploymentObjectType.File:
                                 SPFile file = web.GetFile(content.Url);
-                                // For files, folders and list items, a fresh Guid is used rather
-                                // than the object's own ID. Only ParentId comes from SharePoint.
-                                exportObject.Id = System.Guid.NewGuid();
+                                // For files, folders and list items, the object's UniqueId is
+                                // the ID, and ParentId is the ID of the list that holds it.
+                                exportObject.Id = file.UniqueId;
                                 exportObject.ParentId = file.ParentFolder.ParentListId;
                                 break;
                             case SPDeploymentObjectType.Folder:
                                 SPFolder folder = web.GetFolder(content.Url);
-                                exportObject.Id = System.Guid.NewGuid();
+                                exportObject.Id = folder.UniqueId;
                                 exportObject.ParentId = folder.ParentListId;
                                 break;
                             case SPDeploymentObjectType.List:
@@ -159,7 +161,7 @@ namespace SPExportImport.Core.Controllers
                                 break;
                             case SPDeploymentObjectType.ListItem:
                                 SPListItem listItem = web.GetListItem(content.Url);
-                                exportObject.Id = System.Guid.NewGuid();
+                                exportObject.Id = listItem.UniqueId;
                                 exportObject.ParentId = listItem.ParentList.ID;
                                 break;
                             case SPDeploymentObjectType.Site:
@@ -195,9 +197,11 @@ namespace SPExportImport.Core.Controllers
                         // and its descendants.
                         settings.ExportObjects.Add(exportObject);
 
-                        SPExport export = new SPExport();
-                        export.Settings = settings;
-                        export.Run();
+                        using (SPExport export = new SPExport())
+                        {
+                            export.Settings = settings;
+                            export.Run();
+                        }
                     }
                 }
             }

@@ -1,4 +1,5 @@
 // Stand-in for SharePoint's SPExport: zips the content of each export object's folder or file.
+using System;
 using System.IO;
 using System.IO.Compression;
 
@@ -7,7 +8,7 @@ namespace Microsoft.SharePoint.Deployment
     /// <summary>
     /// Writes a package of the export objects' content.
     /// </summary>
-    public class SPExport
+    public class SPExport : IDisposable
     {
         #region Public Properties
         private SPExportSettings settings;
@@ -17,7 +18,8 @@ namespace Microsoft.SharePoint.Deployment
         #region Instance Methods
         /// <summary>
         /// Writes the package FileLocation/BaseFileName, each entry named by its path relative to
-        /// the exporting web, and logs each exported file.
+        /// the exporting web, and logs each exported file. Each object is found by its Id, which
+        /// must be the ID of the object at its Url.
         /// </summary>
         public void Run()
         {
@@ -35,7 +37,11 @@ namespace Microsoft.SharePoint.Deployment
             {
                 foreach (SPExportObject exportObject in this.settings.ExportObjects)
                 {
-                    string path = SPFarm.LocalPath(SPFarm.Require(exportObject.Url));
+                    string url = SPFarm.Require(exportObject.Url);
+                    if (SPFarm.IdOf(url) != exportObject.Id)
+                        throw new FileNotFoundException("Nothing with the ID " + exportObject.Id + " exists at " + url + ".", url);
+
+                    string path = SPFarm.LocalPath(url);
                     string[] files = File.Exists(path) ? new string[] { path } : Directory.GetFiles(path, "*", SearchOption.AllDirectories);
                     foreach (string file in files)
                     {
@@ -45,6 +51,13 @@ namespace Microsoft.SharePoint.Deployment
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Nothing to release in the stand-in.
+        /// </summary>
+        public void Dispose()
+        {
         }
         #endregion
     }

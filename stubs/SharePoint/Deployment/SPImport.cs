@@ -1,4 +1,5 @@
 // Stand-in for SharePoint's SPImport: extracts a package into the target web's folder.
+using System;
 using System.IO;
 using System.IO.Compression;
 
@@ -7,7 +8,7 @@ namespace Microsoft.SharePoint.Deployment
     /// <summary>
     /// Imports a package's content into a web.
     /// </summary>
-    public class SPImport
+    public class SPImport : IDisposable
     {
         #region Public Properties
         private SPImportSettings settings;
@@ -34,6 +35,13 @@ namespace Microsoft.SharePoint.Deployment
                     log.Write("Imported " + entry.FullName);
                 }
             }
+        }
+
+        /// <summary>
+        /// Nothing to release in the stand-in.
+        /// </summary>
+        public void Dispose()
+        {
         }
         #endregion
     }
