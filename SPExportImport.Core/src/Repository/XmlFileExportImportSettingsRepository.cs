@@ -49,12 +49,12 @@ namespace SPExportImport.Core.Repository
             string xmlContent = streamReader.ReadToEnd();
             streamReader.Close();
 
-            XmlDocument xmlNodes = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             // With no resolver, external entities and DTDs are not fetched while loading the
             // settings file.
-            xmlNodes.XmlResolver = null;
-            xmlNodes.LoadXml(xmlContent);
-            XmlNode root = xmlNodes.DocumentElement;
+            xmlDocument.XmlResolver = null;
+            xmlDocument.LoadXml(xmlContent);
+            XmlNode root = xmlDocument.DocumentElement;
 
 
 
@@ -111,10 +111,10 @@ namespace SPExportImport.Core.Repository
             string xmlContent = streamReader.ReadToEnd();
             streamReader.Close();
 
-            XmlDocument xmlNodes = new XmlDocument();
-            xmlNodes.XmlResolver = null;
-            xmlNodes.LoadXml(xmlContent);
-            XmlNode root = xmlNodes.DocumentElement;
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.XmlResolver = null;
+            xmlDocument.LoadXml(xmlContent);
+            XmlNode root = xmlDocument.DocumentElement;
 
 
 
